@@ -21,9 +21,9 @@ public class AudioSourceLoopTracker : MonoBehaviour
     void Update()
     {
         timeSample = audioSource.timeSamples;
-        // A sample position lower than last frame's means playback wrapped to the start, so each
-        // wrap fires once.
-        if (pTimeSample > timeSample)
+        // While playing, a sample position lower than last frame's means playback wrapped to the
+        // start, so each wrap fires once.
+        if (audioSource.isPlaying && pTimeSample > timeSample)
         {
             onLoop.Invoke();
         }

@@ -39,7 +39,7 @@ namespace UnityEngine
         public void SetField(string name, object value) => GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(this, value);
     }
 
-    public class AudioSource : Component { public float volume = 1; public int timeSamples; }
+    public class AudioSource : Component { public float volume = 1; public int timeSamples; public bool isPlaying = true; }
 
     public class Coroutine(IEnumerator routine)
     {

@@ -65,10 +65,10 @@ public class LongDistanceTrigger : MonoBehaviour
     {
         shouldFadeBackground = true;
 
-        float corotuneTime = .1f;
+        float coroutineTime = .1f;
 
         // Volume step per tick, e.g. 0.1s / 1s FadeTime = 0.1, about ten ticks for a full fade.
-        float delta = corotuneTime / FadeTime;
+        float delta = coroutineTime / FadeTime;
         
         while (audioSource.volume != targetValue)
         {
@@ -76,7 +76,7 @@ public class LongDistanceTrigger : MonoBehaviour
             float dir = (targetValue - audioSource.volume) / Mathf.Abs(targetValue - audioSource.volume);
             audioSource.volume = Mathf.Clamp01(audioSource.volume + delta * dir);
 
-            yield return new WaitForSeconds(corotuneTime);
+            yield return new WaitForSeconds(coroutineTime);
         }
 
         // After a fade-out the background keeps the volume set below instead of tracking every
